@@ -88,7 +88,7 @@ public sealed partial class Global
         Microsoft.SmallVisualBasic.Library.Primitive wordCount = (Microsoft.SmallVisualBasic.Library.Primitive) 0.0;
         Microsoft.SmallVisualBasic.Library.Primitive trailingSpaces = (Microsoft.SmallVisualBasic.Library.Primitive) 0.0;
         Microsoft.SmallVisualBasic.Library.Primitive stopIndex = Microsoft.SmallVisualBasic.Library.Text.ToNumber((Microsoft.SmallVisualBasic.Library.Primitive) 1.0);
-        Microsoft.SmallVisualBasic.Library.Primitive backStep = Microsoft.SmallVisualBasic.Library.Text.ToNumber((Microsoft.SmallVisualBasic.Library.Primitive) -1.0);
+        Microsoft.SmallVisualBasic.Library.Primitive backStep = Microsoft.SmallVisualBasic.Library.Text.ToNumber((Microsoft.SmallVisualBasic.Library.Primitive) (-1.0));
         Microsoft.SmallVisualBasic.Library.Primitive charIndex = Microsoft.SmallVisualBasic.Library.Text.ToNumber(caretColumn);
         while (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(backStep < (Microsoft.SmallVisualBasic.Library.Primitive) 0.0) ? Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(charIndex >= stopIndex) : Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(charIndex <= stopIndex))
         {
@@ -232,6 +232,43 @@ public sealed partial class Global
     Global._DoColorCode(Global._p_lblformat, code);
     Global._p__stillcoloring = (Microsoft.SmallVisualBasic.Library.Primitive) "False";
     Microsoft.SmallVisualBasic.Library.Timer.Resume();
+  }
+
+  private static void _DoColorCode(Microsoft.SmallVisualBasic.Library.Primitive targetLabel, Microsoft.SmallVisualBasic.Library.Primitive code)
+  {
+    Microsoft.SmallVisualBasic.Library.Primitive targetLabel_userArgument = targetLabel;
+    Microsoft.SmallVisualBasic.Library.Primitive code_userArgument = code;
+    Microsoft.SmallVisualBasic.WinForms.Label.SetText(targetLabel_userArgument, (Microsoft.SmallVisualBasic.Library.Primitive) "");
+    Microsoft.SmallVisualBasic.Library.Primitive plain = (Microsoft.SmallVisualBasic.Library.Primitive) "";
+    Microsoft.SmallVisualBasic.Library.Primitive word = (Microsoft.SmallVisualBasic.Library.Primitive) "";
+    Microsoft.SmallVisualBasic.Library.Primitive inQuotes = (Microsoft.SmallVisualBasic.Library.Primitive) "False";
+    Microsoft.SmallVisualBasic.Library.Primitive lastIndex = Microsoft.SmallVisualBasic.Library.Text.GetLength(code_userArgument) + (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
+    Microsoft.SmallVisualBasic.Library.Primitive index = (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
+    while (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(index <= lastIndex))
+    {
+      Microsoft.SmallVisualBasic.Library.Primitive ch = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(code_userArgument, index);
+      if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.Library.Primitive.op_And(inQuotes == (Microsoft.SmallVisualBasic.Library.Primitive) "False", Microsoft.SmallVisualBasic.Library.Primitive.op_Or(Microsoft.SmallVisualBasic.Library.Primitive.op_Or(ch == (Microsoft.SmallVisualBasic.Library.Primitive) "_", Microsoft.SmallVisualBasic.WinForms.Chars.IsDigit(ch)), Microsoft.SmallVisualBasic.WinForms.Chars.IsLetter(ch)))))
+      {
+        word = Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(word, ch);
+      }
+      else
+      {
+        if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.WinForms.ArrayEx.ContainsValue(Global._p_basicwords, word)))
+        {
+          Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel_userArgument, plain, (Microsoft.SmallVisualBasic.Library.Primitive) "");
+          Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel_userArgument, word, Global._p__keywordscolor);
+          plain = (Microsoft.SmallVisualBasic.Library.Primitive) "";
+        }
+        else
+          plain = Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(plain, word);
+        word = (Microsoft.SmallVisualBasic.Library.Primitive) "";
+        if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(ch == (Microsoft.SmallVisualBasic.Library.Primitive) "\""))
+          inQuotes = inQuotes == (Microsoft.SmallVisualBasic.Library.Primitive) "False";
+        plain = Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(plain, ch);
+      }
+      index = index + (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
+    }
+    Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel_userArgument, plain, (Microsoft.SmallVisualBasic.Library.Primitive) "");
   }
 
   public static void ColorLine(Microsoft.SmallVisualBasic.Library.Primitive inputText)

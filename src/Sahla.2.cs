@@ -1,6 +1,16 @@
 public sealed partial class Global
 {
   /// <summary>
+  ///   Converts the editor's code: to Small Basic, to English Sahla, or English Sahla back to Arabic Sahla
+  /// </summary>
+  [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.String)]
+  public static Microsoft.SmallVisualBasic.Library.Primitive ConvertSahlaCode(Microsoft.SmallVisualBasic.Library.Primitive code, Microsoft.SmallVisualBasic.Library.Primitive toEnSahla, Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
+  {
+    Microsoft.SmallVisualBasic.Library.Primitive _p_code = Microsoft.SmallVisualBasic.Library.Text.Replace(code, Microsoft.SmallVisualBasic.WinForms.Chars.CrLf, Microsoft.SmallVisualBasic.WinForms.Chars.Lf);
+    return Global._ConvertSahlaCode(_p_code, toEnSahla, forwardConversion);
+  }
+
+  /// <summary>
   ///   Converts Small Basic to Sahla
   /// </summary>
   [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.String)]
@@ -141,5 +151,94 @@ public sealed partial class Global
       _p_lettersmap = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue("ي", _p_lettersmap, "y");
       _p_lettersmap = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue("ز", _p_lettersmap, "z");
     }
+  }
+
+  /// <summary>
+  ///   Fill the words to convert from and to, keyed by their English names
+  /// </summary>
+  public static void InitTransTokes(Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
+  {
+    Microsoft.SmallVisualBasic.Library.Primitive _p_direction = forwardConversion;
+    _p_orgtokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
+    _p_desttokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
+    Global._AddTransToke(_p__entrue, _p__true, _p_direction);
+    Global._AddTransToke(_p__enfalse, _p__false, _p_direction);
+    Global._AddTransToke(_p__enif, _p__if, _p_direction);
+    Global._AddTransToke(_p__enelseif, _p__elseif, _p_direction);
+    Global._AddTransToke(_p__enelse, _p__else, _p_direction);
+    Global._AddTransToke(_p__enendif, _p__endif, _p_direction);
+    Global._AddTransToke(_p__enand, _p__and, _p_direction);
+    Global._AddTransToke(_p__enor, _p__or, _p_direction);
+    Global._AddTransToke(_p__enwhile, _p__while, _p_direction);
+    Global._AddTransToke(_p__enwend, _p__wend, _p_direction);
+    Global._AddTransToke(_p__enfor, _p__for, _p_direction);
+    Global._AddTransToke(_p__ento1, _p__to1, _p_direction);
+    Global._AddTransToke(_p__ento2, _p__to2, _p_direction);
+    Global._AddTransToke(_p__enstep, _p__step, _p_direction);
+    Global._AddTransToke(_p__ennext, _p__next, _p_direction);
+    Global._AddTransToke(_p__enexitloop, _p__exitloop, _p_direction);
+    Global._AddTransToke(_p__enwrite, _p__write, _p_direction);
+    Global._AddTransToke(_p__enline1, _p__line1, _p_direction);
+    Global._AddTransToke(_p__enline2, _p__line2, _p_direction);
+    Global._AddTransToke(_p__enread, _p__read, _p_direction);
+    Global._AddTransToke(_p__entext1, _p__text1, _p_direction);
+    Global._AddTransToke(_p__entext2, _p__text2, _p_direction);
+    Global._AddTransToke(_p__ennumber1, _p__number1, _p_direction);
+    Global._AddTransToke(_p__ennumber2, _p__number2, _p_direction);
+    Global._AddTransToke(_p__enrandom, _p__random, _p_direction);
+    Global._AddTransToke(_p__enwait, _p__wait, _p_direction);
+    Global._AddTransToke(_p__ensound, _p__sound, _p_direction);
+    Global._AddTransToke(_p__enbeep, _p__beep, _p_direction);
+    Global._AddTransToke(_p__enbell, _p__bell, _p_direction);
+    Global._AddTransToke(_p__ending, _p__ding, _p_direction);
+    Global._AddTransToke(_p__enclick, _p__click, _p_direction);
+    Global._AddTransToke(_p__enchime, _p__chime, _p_direction);
+    Global._AddTransToke(_p__enintegraldivision, _p__integraldivision, _p_direction);
+    Global._AddTransToke(_p__encommmentsymbol, _p__commentsymbol, _p_direction);
+  }
+
+  private static void _AddTransToke(Microsoft.SmallVisualBasic.Library.Primitive enWord, Microsoft.SmallVisualBasic.Library.Primitive arWord, Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
+  {
+    if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(forwardConversion))
+    {
+      _p_orgtokes = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue(arWord, _p_orgtokes, enWord);
+      _p_desttokes = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue(enWord, _p_desttokes, enWord);
+    }
+    else
+    {
+      _p_orgtokes = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue(enWord, _p_orgtokes, enWord);
+      _p_desttokes = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue(arWord, _p_desttokes, enWord);
+    }
+  }
+
+  /// <summary>
+  ///   Spell a variable name through the letters map: two letters that have an entry go together
+  /// </summary>
+  [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.String)]
+  public static Microsoft.SmallVisualBasic.Library.Primitive ConvertVarName(Microsoft.SmallVisualBasic.Library.Primitive varName)
+  {
+    Microsoft.SmallVisualBasic.Library.Primitive _p_name = varName;
+    Microsoft.SmallVisualBasic.Library.Primitive _p_result = "";
+    Microsoft.SmallVisualBasic.Library.Primitive _p_length = Microsoft.SmallVisualBasic.Library.Text.GetLength(_p_name);
+    Microsoft.SmallVisualBasic.Library.Primitive _p_i = 1;
+    while (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(_p_i <= _p_length))
+    {
+      Microsoft.SmallVisualBasic.Library.Primitive _p_letters = Microsoft.SmallVisualBasic.Library.Text.GetSubText(_p_name, _p_i, 2);
+      if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.Library.Primitive.op_And(Microsoft.SmallVisualBasic.Library.Text.GetLength(_p_letters) == 2, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_lettersmap, _p_letters) != "")))
+      {
+        _p_i = _p_i + 2;
+      }
+      else
+      {
+        _p_letters = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_name, _p_i);
+        _p_i = _p_i + 1;
+      }
+      if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_lettersmap, _p_letters) != ""))
+      {
+        _p_letters = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_lettersmap, _p_letters);
+      }
+      _p_result = Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(_p_result, _p_letters);
+    }
+    return _p_result;
   }
 }

@@ -230,6 +230,19 @@ public static void Initialize() {
     _p_desttokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
 }
 
+public static void SaveSettings(Microsoft.SmallVisualBasic.Library.Primitive ops) {
+    Microsoft.SmallVisualBasic.Library.Primitive settings = (Microsoft.SmallVisualBasic.Library.Primitive)"";
+    settings = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue(Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"FontName"), settings, (Microsoft.SmallVisualBasic.Library.Primitive)1d);
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"FontSize"));
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"Bold"));
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"Italic"));
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"Underlined"));
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"ForeColor"));
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"BackColor"));
+    Microsoft.SmallVisualBasic.Library.Array.AddNextItem(settings, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(ops, (Microsoft.SmallVisualBasic.Library.Primitive)"FirstTime"));
+    Microsoft.SmallVisualBasic.Library.File.WriteLines(_p__settingsfile, settings);
+}
+
 [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.Array)]
 public static Microsoft.SmallVisualBasic.Library.Primitive BasicWords {
     get {
