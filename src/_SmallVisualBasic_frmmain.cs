@@ -93,10 +93,10 @@ internal sealed class _SmallVisualBasic_frmmain
   }
   public static void TxtEditor_OnTextChanged()
   {
-    Global.ColorLine(TextBox.GetCurrentLine(_p_txteditor));
     if (Primitive.ConvertToBoolean(Primitive.GetArrayValue(TextBox.GetText(_p_txteditor), TextBox.GetCaretIndex(_p_txteditor) - 1) == Chars.Lf))
     {
       Global.IndentCode();
     }
+    Global.ColorLine(TextBox.GetCurrentLine(_p_txteditor));
   }
 }

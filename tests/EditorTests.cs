@@ -72,8 +72,9 @@ public class EditorTests
         Paste("ص = \"لو\"", 3);
         _SmallVisualBasic_frmmain.TxtEditor_OnTextChanged();
         Assert.False(ShowsKeywordColour("lblline"));
-        Paste("لو س > 0\r\n", 11);
+        Paste("لو س > 0\r\nاكتب 1", 11);
         _SmallVisualBasic_frmmain.TxtEditor_OnTextChanged();
+        Assert.Equal("    اكتب 1", SahlaApp.Native("frmmain", "lblline").Text);
         var clock = System.Diagnostics.Stopwatch.StartNew();
         while (SahlaApp.Native("frmmain", "lblformat").Text != Editor && clock.ElapsedMilliseconds < 3000) Thread.Sleep(50);
         Assert.Equal(Editor, SahlaApp.Native("frmmain", "lblformat").Text);

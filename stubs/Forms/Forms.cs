@@ -20,12 +20,11 @@ namespace Microsoft.SmallVisualBasic.WinForms
         internal WF.ErrorProvider Errors;
         internal readonly HashSet<WF.Control> WithError = new HashSet<WF.Control>();
 
+        /// <summary>Ends the message loop if no form of ours is left open (ShowDialog checks once its loop is over).</summary>
         protected override void OnFormClosed(WF.FormClosedEventArgs e)
         {
             base.OnFormClosed(e);
-            foreach (var f in Forms.Loaded)
-                if (f != this && !f.IsDisposed && f.Visible) return;
-            Ui.End();
+            if (Forms.Dialogs == 0) Forms.EndIfNoneOpen(this);
         }
     }
 
@@ -48,6 +47,15 @@ namespace Microsoft.SmallVisualBasic.WinForms
         internal static readonly Dictionary<string, object> Objects = new Dictionary<string, object>();
         internal static readonly List<SvbForm> Loaded = new List<SvbForm>();
         static string openingDialog;
+        internal static int Dialogs;
+
+        /// <summary>Ends the message loop (Mono can't while a modal loop runs) if no form but closing is open.</summary>
+        internal static void EndIfNoneOpen(SvbForm closing)
+        {
+            foreach (var f in Loaded)
+                if (f != closing && !f.IsDisposed && f.Visible) return;
+            Ui.End();
+        }
 
         public static Primitive TimerParentForm { get; set; }
 
@@ -123,9 +131,12 @@ namespace Microsoft.SmallVisualBasic.WinForms
                 foreach (var o in Loaded)
                     if (o != f && !o.IsDisposed && o.Visible && (owner == null || o == WF.Form.ActiveForm)) owner = o;
                 f.StartPosition = owner != null ? WF.FormStartPosition.CenterParent : WF.FormStartPosition.CenterScreen;
-                f.ShowDialog(owner);
+                Dialogs++;
+                try { f.ShowDialog(owner); }
+                finally { Dialogs--; }
                 string result = f.Result;
                 f.Dispose();
+                if (Dialogs == 0) EndIfNoneOpen(null);
                 return (Primitive)result;
             });
         }

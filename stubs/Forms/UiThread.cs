@@ -22,10 +22,12 @@ namespace Microsoft.SmallVisualBasic.Library.Internal
                 {
                     var invoker = new WF.Control();
                     IntPtr handle = invoker.Handle; // made on this thread, so Invoke marshals to it
+                    var context = new WF.ApplicationContext();
                     Ui.Invoker = invoker;
-                    Ui.Context = new WF.ApplicationContext();
+                    Ui.Context = context;
                     ready.Set();
-                    WF.Application.Run(Ui.Context);
+                    WF.Application.Run(context);
+                    if (context.MainForm != null) context.MainForm.Dispose(); // End's quitter
                 });
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.IsBackground = false;
@@ -48,15 +50,19 @@ namespace Microsoft.SmallVisualBasic.Library.Internal
 
         /// <summary>
         /// Runs body on the UI thread (starting it on first use) and gives back its result; its exceptions
-        /// reach the caller. Once the loop has ended, runs body on the calling thread.
+        /// reach the caller. Once the loop has ended (even while waiting for it), runs body on the calling thread.
         /// </summary>
         internal static T Get<T>(Func<T> body)
         {
             if (!Started) SmallBasicApplication.BeginProgram();
-            if (!Running || Thread.CurrentThread == UiThread) return body();
+            Thread thread = UiThread;
+            if (!Running || Thread.CurrentThread == thread) return body();
             T result = default(T);
             Exception error = null;
-            Invoker.Invoke((Action)(() => { try { result = body(); } catch (Exception e) { error = e; } }));
+            Action run = () => { try { result = body(); } catch (Exception e) { error = e; } };
+            IAsyncResult done = Invoker.BeginInvoke(run);
+            while (!done.AsyncWaitHandle.WaitOne(200))
+                if (!thread.IsAlive) { if (!done.IsCompleted) run(); break; }
             if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
             return result;
         }
@@ -67,6 +73,10 @@ namespace Microsoft.SmallVisualBasic.Library.Internal
         internal static void End()
         {
             lock (Gate) Running = false;
+            // Mono posts the quit to the context's MainForm, or else to a window of the first UI thread ever started
+            var quitter = new WF.Form();
+            IntPtr handle = quitter.Handle;
+            Context.MainForm = quitter;
             Context.ExitThread();
         }
     }

@@ -76,7 +76,7 @@ namespace Microsoft.SmallVisualBasic.WinForms
 
         public static Primitive ContainsValue(Primitive array, Primitive value)
         {
-            return array.Items != null && array.Items.Values.Any(v => v == value);
+            return array.Items != null && array.Items.Values.Any(v => Primitive.AreEqual(v, value));
         }
     }
 }

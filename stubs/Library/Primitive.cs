@@ -48,12 +48,15 @@ namespace Microsoft.SmallVisualBasic.Library
             get
             {
                 double d;
-                return TryNumber(ToString(), out d) ? d : 0;
+                return !IsArray && TryNumber(ToString(), out d) ? d : 0;
             }
         }
 
         static bool TryNumber(string s, out double d)
         {
+            d = 0;
+            string t = s.TrimStart();
+            if (t.Length == 0 || !(char.IsDigit(t[0]) || t[0] == '-' || t[0] == '+' || t[0] == '.')) return false;
             return double.TryParse(s, NumberStyles.Float, Invariant, out d) && !double.IsNaN(d) && !double.IsInfinity(d);
         }
 
@@ -111,10 +114,12 @@ namespace Microsoft.SmallVisualBasic.Library
         public static Primitive operator !=(Primitive left, Primitive right) { return !AreEqual(left, right); }
 
         /// <summary>Numbers compare as numbers, anything else as text regardless of case.</summary>
-        static bool AreEqual(Primitive left, Primitive right)
+        internal static bool AreEqual(Primitive left, Primitive right)
         {
-            if (left.IsNumber && right.IsNumber) return left.Number == right.Number;
-            return string.Equals(left.ToString(), right.ToString(), StringComparison.OrdinalIgnoreCase);
+            string l = left.ToString(), r = right.ToString();
+            if (string.Equals(l, r, StringComparison.OrdinalIgnoreCase)) return true;
+            double a, b;
+            return !left.IsArray && !right.IsArray && TryNumber(l, out a) && TryNumber(r, out b) && a == b;
         }
 
         public override bool Equals(object obj) { return obj is Primitive && AreEqual(this, (Primitive)obj); }
@@ -158,8 +163,8 @@ namespace Microsoft.SmallVisualBasic.Library
         /// <summary>The 1-based position that index names in a text, or 0.</summary>
         static int CharIndex(Primitive text, Primitive index)
         {
-            if (text._items != null || !index.IsNumber) return 0;
-            double d = index.Number;
+            double d;
+            if (text._items != null || !TryNumber(index.ToString(), out d)) return 0;
             int length = text.ToString().Length;
             return d >= 1 && d <= length && d == System.Math.Floor(d) ? (int)d : 0;
         }

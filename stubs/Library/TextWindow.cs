@@ -58,7 +58,7 @@ namespace Microsoft.SmallVisualBasic.Library
             }
             string style = (bold ? "1;" : "") + (italic ? "3;" : "") + (underlined ? "4;" : "")
                 + "38;2;" + Rgb(foreColor) + ";48;2;" + Rgb(backColor);
-            Console.Write("\x1b[" + style + "m" + text + "\x1b[0m");
+            Console.Write("\x1b[" + style + "m" + text.ToString() + "\x1b[0m");
         }
 
         /// <summary>"r;g;b" of a colour written "#RRGGBB" or "#AARRGGBB".</summary>
