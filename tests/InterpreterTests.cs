@@ -27,13 +27,13 @@ public class InterpreterTests
     }
 
     [Fact]
-    public void ClosingTheTextWindowStopsARunningProgram()
+    public async Task ClosingTheTextWindowStopsARunningProgram()
     {
         var run = Task.Run(() => SahlaApp.Run("ع = 0\nبينما نعم\n    ع = ع + 1\nكرر"));
-        System.Threading.Thread.Sleep(500);
+        await Task.Delay(500);
         TextWindow.Close();
-        Assert.True(run.Wait(5000));
-        Assert.DoesNotContain(End, run.Result);
+        Assert.Same(run, await Task.WhenAny(run, Task.Delay(5000)));
+        Assert.DoesNotContain(End, await run);
     }
 
     [Theory]

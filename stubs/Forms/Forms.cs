@@ -31,15 +31,14 @@ namespace Microsoft.SmallVisualBasic.WinForms
     /// <summary>
     /// Loads forms from .xaml files. The XAML read (plain XML, namespaces ignored; names are x:Name or Name):
     ///   Window: Title, Width, Height (client size), FlowDirection="RightToLeft" (RightToLeft.Yes, positions not
-    ///     mirrored), Background, Foreground, FontFamily, FontSize (pixels).
+    ///     mirrored).
     ///   Any element inside, at any depth (Canvas, Grid... are only walked through):
     ///     Label (Content), TextBox (Text, AcceptsReturn="True": multiline, scroll bars, no wrap, accepts tab),
-    ///     CheckBox (Content), ComboBox (IsEditable="True": DropDown, else DropDownList),
-    ///     Button (Content, IsDefault="True", IsCancel="True"), each placed by Canvas.Left, Canvas.Top, Width,
-    ///     Height (a Label or CheckBox with neither Width nor Height sizes itself) and styled by Background,
-    ///     Foreground, FontFamily, FontSize; later elements are drawn over earlier ones, as in WPF.
-    ///     Menu: a MenuStrip docked at the top, holding MenuItem (Header, "_" marks the access key;
-    ///     InputGestureText such as "F5", "Ctrl+O": its shortcut keys) and Separator, nested.
+    ///     CheckBox (Content), ComboBox (IsEditable="True": DropDown, else DropDownList), Button (Content),
+    ///     each placed by Canvas.Left, Canvas.Top, Width, Height, with an optional Background; later elements
+    ///     are drawn over earlier ones, as in WPF.
+    ///     Menu: a MenuStrip docked at the top, holding MenuItem (Header; InputGestureText such as "F5": its
+    ///     shortcut key), nested.
     /// </summary>
     public static class Forms
     {
@@ -94,7 +93,6 @@ namespace Microsoft.SmallVisualBasic.WinForms
                 var f = new SvbForm { Name = formName, Text = Attr(w, "Title") ?? "", AutoScaleMode = WF.AutoScaleMode.None,
                     StartPosition = WF.FormStartPosition.CenterScreen };
                 if (Attr(w, "FlowDirection") == "RightToLeft") f.RightToLeft = WF.RightToLeft.Yes;
-                Style(f, w);
                 f.ClientSize = new Size((int)Num(w, "Width", 640), (int)Num(w, "Height", 480));
                 f.SuspendLayout();
                 AddChildren(f, f, w, formName);
@@ -157,17 +155,6 @@ namespace Microsoft.SmallVisualBasic.WinForms
                 System.Globalization.CultureInfo.InvariantCulture, out d) && !double.IsNaN(d) ? d : otherwise;
         }
 
-        static void Style(WF.Control c, XmlElement e)
-        {
-            Color color;
-            if (Colors.TryParse(Attr(e, "Background"), out color)) Control.SetBack(c, color);
-            if (Colors.TryParse(Attr(e, "Foreground"), out color)) c.ForeColor = color;
-            string family = Attr(e, "FontFamily");
-            double size = Num(e, "FontSize", 0);
-            if (size > 0) c.Font = new Font(family ?? c.Font.FontFamily.Name, (float)size, GraphicsUnit.Pixel);
-            else if (family != null) c.Font = new Font(family, c.Font.Size, c.Font.Unit);
-        }
-
         static void AddChildren(SvbForm f, WF.Control parent, XmlElement e, string formName)
         {
             foreach (XmlNode node in e.ChildNodes)
@@ -196,12 +183,7 @@ namespace Microsoft.SmallVisualBasic.WinForms
                         }
                         c = t;
                         break;
-                    case "Button":
-                        var b = new WF.Button { Text = content, UseMnemonic = false };
-                        if (Is(x, "IsDefault")) f.AcceptButton = b;
-                        if (Is(x, "IsCancel")) f.CancelButton = b;
-                        c = b;
-                        break;
+                    case "Button": c = new WF.Button { Text = content, UseMnemonic = false }; break;
                     case "Menu":
                         var m = new WF.MenuStrip { Dock = WF.DockStyle.Top };
                         AddMenuItems(m.Items, x, formName);
@@ -215,10 +197,10 @@ namespace Microsoft.SmallVisualBasic.WinForms
                 if (!(c is WF.MenuStrip))
                 {
                     c.Location = new Point((int)Num(x, "Canvas.Left", 0), (int)Num(x, "Canvas.Top", 0));
-                    if (Attr(x, "Width") == null && Attr(x, "Height") == null) c.AutoSize = c is WF.Label || c is WF.CheckBox;
-                    else c.Size = new Size((int)Num(x, "Width", c.Width), (int)Num(x, "Height", c.Height));
+                    c.Size = new Size((int)Num(x, "Width", c.Width), (int)Num(x, "Height", c.Height));
                 }
-                Style(c, x);
+                Color color;
+                if (Colors.TryParse(Attr(x, "Background"), out color)) Control.SetBack(c, color);
                 Register(formName, x, c);
                 c.TabIndex = parent.Controls.Count;
                 parent.Controls.Add(c);
@@ -232,33 +214,14 @@ namespace Microsoft.SmallVisualBasic.WinForms
             {
                 var x = node as XmlElement;
                 if (x == null) continue;
-                if (x.LocalName == "Separator") items.Add(new WF.ToolStripSeparator());
                 if (x.LocalName != "MenuItem") continue;
-                var item = new WF.ToolStripMenuItem((Attr(x, "Header") ?? "").Replace("&", "&&").Replace('_', '&'));
+                var item = new WF.ToolStripMenuItem((Attr(x, "Header") ?? "").Replace("&", "&&"));
                 string keys = Attr(x, "InputGestureText");
-                if (!string.IsNullOrEmpty(keys))
-                {
-                    item.ShortcutKeys = ParseKeys(keys);
-                    item.ShortcutKeyDisplayString = keys;
-                }
+                if (!string.IsNullOrEmpty(keys)) item.ShortcutKeys = (WF.Keys)Enum.Parse(typeof(WF.Keys), keys, true);
                 Register(formName, x, item);
                 items.Add(item);
                 AddMenuItems(item.DropDownItems, x, formName);
             }
-        }
-
-        /// <summary>"F5", "Ctrl+O", "Ctrl+Shift+S", "Alt+1"...</summary>
-        static WF.Keys ParseKeys(string text)
-        {
-            WF.Keys keys = WF.Keys.None;
-            foreach (string part in text.Split('+'))
-            {
-                string p = part.Trim();
-                if (p.Equals("Ctrl", StringComparison.OrdinalIgnoreCase)) keys |= WF.Keys.Control;
-                else if (p.Length == 1 && char.IsDigit(p[0])) keys |= (WF.Keys)Enum.Parse(typeof(WF.Keys), "D" + p);
-                else keys |= (WF.Keys)Enum.Parse(typeof(WF.Keys), p, true); // Alt, Shift, Control, F5, O, Delete...
-            }
-            return keys;
         }
 
         static void Register(string formName, XmlElement x, object o)
@@ -286,17 +249,12 @@ namespace Microsoft.SmallVisualBasic.WinForms
 
         public static void Close(Primitive form) { Ui.Do(() => Forms.Frm(form).Close()); }
 
-        /// <summary>Sets the window icon from a .ico file, relative to Program.Directory unless rooted; a file that can't be read is ignored.</summary>
+        /// <summary>Sets the window icon from a .ico file, relative to Program.Directory unless rooted.</summary>
         public static void SetIcon(Primitive form, Primitive fileName)
         {
             string path = fileName.ToString().Replace('\\', Path.DirectorySeparatorChar);
             if (!Path.IsPathRooted(path)) path = Path.Combine(Program.Directory.ToString(), path);
-            Ui.Do(() =>
-            {
-                try { Forms.Frm(form).Icon = new Icon(path); }
-                catch (IOException) { }
-                catch (ArgumentException) { }
-            });
+            Ui.Do(() => Forms.Frm(form).Icon = new Icon(path));
         }
 
         public static void SetArgsArr(Primitive form, Primitive args) { Ui.Do(() => Forms.Frm(form).Args = args); }
