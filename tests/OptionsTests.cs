@@ -28,7 +28,7 @@ public class OptionsTests
     static System.Drawing.Font Font(string form, string control) { return SahlaApp.OnUi(() => SahlaApp.Native(form, control).Font); }
 
     [Fact]
-    public void OkSavesAndAppliesTheOptionsAndTheNextStartHasThem()
+    public async Task OkSavesAndAppliesTheOptionsAndTheNextStartHasThem()
     {
         var dialog = OpenOptions();
         Assert.Equal(Primitive.GetArrayValue(Global.Ops, "FontSize").ToString(), ComboBox.GetText("frmops.cmbsize").ToString());
@@ -42,7 +42,7 @@ public class OptionsTests
         Assert.True(Font("frmops", "txtpreview").Bold && Font("frmops", "txtpreview").Underline);
         Assert.Equal(30f, Font("frmops", "txtpreview").Size);
         _SmallVisualBasic_frmops.BtnOk_OnClick();
-        Assert.True(dialog.Wait(5000));
+        Assert.Same(dialog, await Task.WhenAny(dialog, Task.Delay(5000)));
 
         var editor = Font("frmmain", "txteditor");
         Assert.True(editor.Bold && editor.Underline && !editor.Italic && editor.Size == 30f);
@@ -61,7 +61,7 @@ public class OptionsTests
     }
 
     [Fact]
-    public void AWrongSizeOrFontIsRefusedAndCancelChangesNothing()
+    public async Task AWrongSizeOrFontIsRefusedAndCancelChangesNothing()
     {
         Primitive ops = Global.Ops;
         var before = Font("frmmain", "txteditor");
@@ -82,7 +82,7 @@ public class OptionsTests
         CheckBox.SetChecked("frmops.chkitalic", "True");
         Assert.True(Font("frmops", "txtpreview").Italic);
         _SmallVisualBasic_frmops.BtnCancel_OnClick();
-        Assert.True(dialog.Wait(5000));
+        Assert.Same(dialog, await Task.WhenAny(dialog, Task.Delay(5000)));
         Assert.Equal(ops.ToString(), Global.Ops.ToString());
         Assert.Equal(before, Font("frmmain", "txteditor"));
     }
