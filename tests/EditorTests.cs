@@ -1,10 +1,6 @@
 using System;
-using System.IO;
-using System.Linq;
 using System.Threading;
-using System.Threading.Tasks;
 using Microsoft.SmallVisualBasic.Library;
-using Microsoft.SmallVisualBasic.WinForms;
 using Xunit;
 
 /// <summary>The main window's jobs: start, indentation, colouring, conversion; through its menu and editor events.</summary>
