@@ -26,7 +26,7 @@ namespace Microsoft.SmallVisualBasic.Library
             var result = Primitive.NewArray();
             IEnumerable<string> keys = array.Items != null ? array.Items.Keys
                 : Enumerable.Range(1, array.ToString().Length).Select(i => i.ToString());
-            foreach (string key in keys) result.Items[(result.Items.Count + 1).ToString()] = key;
+            foreach (string key in keys) AddNextItem(result, key);
             return result;
         }
 

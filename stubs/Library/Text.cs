@@ -75,7 +75,7 @@ namespace Microsoft.SmallVisualBasic.Library
             {
                 string item = trim ? part.Trim() : part;
                 if (item == "" && removeEmpty) continue;
-                result.Items[(result.Items.Count + 1).ToString()] = item;
+                Array.AddNextItem(result, item);
             }
             return result;
         }
