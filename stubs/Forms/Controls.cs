@@ -68,17 +68,14 @@ namespace Microsoft.SmallVisualBasic.WinForms
             remove { }
         }
 
-        /// <summary>Focuses the control; a text box keeps its selection (Mono's would select all).</summary>
+        /// <summary>Focuses the control; a text box keeps its selection (EditBox).</summary>
         public static void Focus(Primitive control)
         {
             Ui.Do(() =>
             {
                 var c = Forms.Ctl(control);
-                var t = c as WF.TextBoxBase;
-                int start = t != null ? t.SelectionStart : 0, length = t != null ? t.SelectedText.Length : 0; // Mono miscounts SelectionLength across lines
                 c.Select();
                 c.Focus();
-                if (t != null) t.Select(start, length);
             });
         }
 
@@ -238,6 +235,95 @@ namespace Microsoft.SmallVisualBasic.WinForms
         {
             add { string name = Control.Handled; Ui.Do(() => Forms.Ctl(name).TextChanged += (s, e) => value()); }
             remove { }
+        }
+    }
+
+    /// <summary>
+    /// A text box that replaces its selection itself, by setting its whole text: Mono's replacement throws
+    /// IndexOutOfRangeException in a right-to-left box whose selection ends on an empty line, or when a line
+    /// break is pasted over a selection, and leaves the lines moved by a paste unpainted. It copies text under
+    /// Text alone (Mono gives it to other programs as UTF-8 too): Mono reads another program's text under every
+    /// format it has copied to, and throws deserializing it under the others. It keeps its selection when focused.
+    /// </summary>
+    internal sealed class EditBox : WF.TextBox
+    {
+        bool quiet;
+
+        /// <summary>Replaces the selection with text, the caret after it; raises TextChanged once if raise.</summary>
+        void Replace(string text, bool raise)
+        {
+            text = text.Replace("\r\n", "\n");
+            int start = SelectionStart, end = start + base.SelectedText.Length; // Mono miscounts SelectionLength across lines
+            string all = Text;
+            quiet = true;
+            try { Text = all.Substring(0, start) + text + all.Substring(end); }
+            finally { quiet = false; }
+            Select(start + text.Length, 0);
+            ScrollToCaret();
+            Modified = true;
+            if (raise) OnTextChanged(EventArgs.Empty);
+        }
+
+        /// <summary>Mono's paste and the context menu's Delete set it.</summary>
+        public override string SelectedText
+        {
+            get { return base.SelectedText; }
+            set { Replace(value ?? "", true); }
+        }
+
+        protected override void OnTextChanged(EventArgs e) { if (!quiet) base.OnTextChanged(e); }
+
+        /// <summary>Keeps the selection: Mono's selects all on the first focus after the text is set.</summary>
+        protected override void OnGotFocus(EventArgs e)
+        {
+            int start = SelectionStart, length = base.SelectedText.Length; // Mono miscounts SelectionLength across lines
+            base.OnGotFocus(e);
+            Select(start, length);
+        }
+
+        protected override void WndProc(ref WF.Message m)
+        {
+            const int KeyDown = 0x100, Char = 0x102;
+            if (!ReadOnly && (m.Msg == KeyDown || m.Msg == Char) && Edit(m.Msg == KeyDown, m.WParam.ToInt32())) return;
+            base.WndProc(ref m);
+        }
+
+        /// <summary>
+        /// Does the key's edit where Mono's would use the clipboard or replace the selection, and gives true; else
+        /// empties the selection (without TextChanged) before a typed character or Enter, and leaves the key to Mono.
+        /// </summary>
+        bool Edit(bool keyDown, int code)
+        {
+            bool ctrl = (ModifierKeys & WF.Keys.Control) != 0, shift = (ModifierKeys & WF.Keys.Shift) != 0;
+            bool selected = base.SelectedText.Length > 0;
+            var key = (WF.Keys)code;
+            if (!keyDown)
+            {
+                if (selected && (code == 8 || code == 127)) { Replace("", true); return true; }
+                if (selected && (code >= 32 || code == 13)) Replace("", false);
+                return false;
+            }
+            bool cut = ctrl && key == WF.Keys.X || shift && key == WF.Keys.Delete;
+            if (cut || ctrl && (key == WF.Keys.C || key == WF.Keys.Insert))
+            {
+                if (selected) WF.Clipboard.SetDataObject(new ClipText(base.SelectedText));
+                if (selected && cut) Replace("", true);
+                return true;
+            }
+            if (ctrl && key == WF.Keys.V || shift && key == WF.Keys.Insert)
+            {
+                string text = WF.Clipboard.GetText();
+                if (text.Length > 0) Replace(text, true);
+            }
+            else if (selected && key == WF.Keys.Delete) Replace("", true);
+            else return false;
+            return true;
+        }
+
+        sealed class ClipText : WF.DataObject
+        {
+            internal ClipText(string text) : base(WF.DataFormats.Text, text) { }
+            public override string[] GetFormats() { return new[] { WF.DataFormats.Text }; }
         }
     }
 

@@ -174,7 +174,7 @@ namespace Microsoft.SmallVisualBasic.WinForms
                         c = new WF.ComboBox { DropDownStyle = Is(x, "IsEditable") ? WF.ComboBoxStyle.DropDown : WF.ComboBoxStyle.DropDownList };
                         break;
                     case "TextBox":
-                        var t = new WF.TextBox { Text = (Attr(x, "Text") ?? "").Replace("\r\n", "\n") };
+                        var t = new EditBox { Text = (Attr(x, "Text") ?? "").Replace("\r\n", "\n") };
                         if (Is(x, "AcceptsReturn"))
                         {
                             t.Multiline = t.AcceptsReturn = t.AcceptsTab = true;
