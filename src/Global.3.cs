@@ -145,6 +145,10 @@ public sealed partial class Global
 			{
 				_lval = Math.Truncate(_lval / _rval);
 			}
+			else if (Primitive.ConvertToBoolean(_currTok == "^"))
+			{
+				_lval = Math.Power(_lval, _rval);
+			}
 			else
 			{
 				_lval = _lval % _rval;

@@ -5,7 +5,6 @@ public sealed partial class Global
 {
     public static void ProcessIfBlock()
     {
-        Primitive oldTokenCount = ArrayEx.GetCount(_p_tokens);
         Primitive closeLine = FindClosingToken(_p__if, _p__endif, _p_lineindex + 1);
         if (closeLine == 0)
         {
@@ -26,7 +25,7 @@ public sealed partial class Global
             while(_p_lineindex <= ArrayEx.GetCount(_p_statements))
             {
                 Tokenize(Primitive.GetArrayValue(_p_statements, _p_lineindex), _p_lineindex, _p__commentsymbol);
-                if(oldTokenCount > 0)
+                if(ArrayEx.GetCount(_p_tokens) > 0)
                 {
                     Primitive nextToken = Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, 1), 3);
                     if(nextToken == _p__endif)
@@ -75,7 +74,7 @@ public sealed partial class Global
                     while(_p_lineindex <= ArrayEx.GetCount(_p_statements))
                     {
                         Tokenize(Primitive.GetArrayValue(_p_statements, _p_lineindex), _p_lineindex, _p__commentsymbol);
-                        if(oldTokenCount > 0)
+                        if(ArrayEx.GetCount(_p_tokens) > 0)
                         {
                             Primitive nextToken = Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, 1), 3);
                             if(nextToken == _p__endif)
@@ -107,7 +106,7 @@ public sealed partial class Global
                 while(_p_lineindex <= ArrayEx.GetCount(_p_statements))
                 {
                     Tokenize(Primitive.GetArrayValue(_p_statements, _p_lineindex), _p_lineindex, _p__commentsymbol);
-                    if(oldTokenCount > 0)
+                    if(ArrayEx.GetCount(_p_tokens) > 0)
                     {
                         if(Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, 1), 3) == _p__endif)
                         {
