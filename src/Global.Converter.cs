@@ -16,15 +16,12 @@ public sealed partial class Global
   [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.String)]
   private static Microsoft.SmallVisualBasic.Library.Primitive _ConvertSahlaCode(Microsoft.SmallVisualBasic.Library.Primitive code, Microsoft.SmallVisualBasic.Library.Primitive toEnSahla, Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive _p_code = code;
-    Microsoft.SmallVisualBasic.Library.Primitive _p_toEnSahla = toEnSahla;
-    Microsoft.SmallVisualBasic.Library.Primitive _p_forwardConversion = forwardConversion;
-    _p_converttoensahla = _p_toEnSahla;
-    Global.InitTransTokes(_p_forwardConversion);
-    Global.MapLetters(_p_forwardConversion);
+    _p_converttoensahla = toEnSahla;
+    Global.InitTransTokes(forwardConversion);
+    Global.MapLetters(forwardConversion);
     _p_vars = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
     
-    _p_statements = Microsoft.SmallVisualBasic.Library.Text.Split(_p_code, Microsoft.SmallVisualBasic.WinForms.Chars.Lf, "False", "False");
+    _p_statements = Microsoft.SmallVisualBasic.Library.Text.Split(code, Microsoft.SmallVisualBasic.WinForms.Chars.Lf, "False", "False");
     _p_lineindex = 1;
     Microsoft.SmallVisualBasic.Library.Primitive _p_outputlines = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
     
@@ -69,9 +66,8 @@ public sealed partial class Global
   /// </summary>
   public static void MapLetters(Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive _p_direction = forwardConversion;
     _p_lettersmap = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
-    if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(_p_direction))
+    if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(forwardConversion))
     {
       _p_lettersmap = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue("a", _p_lettersmap, "ا");
       _p_lettersmap = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue("a_", _p_lettersmap, "أ");
@@ -158,43 +154,42 @@ public sealed partial class Global
   /// </summary>
   public static void InitTransTokes(Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive _p_direction = forwardConversion;
     _p_orgtokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
     _p_desttokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
-    Global._AddTransToke(_p__entrue, _p__true, _p_direction);
-    Global._AddTransToke(_p__enfalse, _p__false, _p_direction);
-    Global._AddTransToke(_p__enif, _p__if, _p_direction);
-    Global._AddTransToke(_p__enelseif, _p__elseif, _p_direction);
-    Global._AddTransToke(_p__enelse, _p__else, _p_direction);
-    Global._AddTransToke(_p__enendif, _p__endif, _p_direction);
-    Global._AddTransToke(_p__enand, _p__and, _p_direction);
-    Global._AddTransToke(_p__enor, _p__or, _p_direction);
-    Global._AddTransToke(_p__enwhile, _p__while, _p_direction);
-    Global._AddTransToke(_p__enwend, _p__wend, _p_direction);
-    Global._AddTransToke(_p__enfor, _p__for, _p_direction);
-    Global._AddTransToke(_p__ento1, _p__to1, _p_direction);
-    Global._AddTransToke(_p__ento2, _p__to2, _p_direction);
-    Global._AddTransToke(_p__enstep, _p__step, _p_direction);
-    Global._AddTransToke(_p__ennext, _p__next, _p_direction);
-    Global._AddTransToke(_p__enexitloop, _p__exitloop, _p_direction);
-    Global._AddTransToke(_p__enwrite, _p__write, _p_direction);
-    Global._AddTransToke(_p__enline1, _p__line1, _p_direction);
-    Global._AddTransToke(_p__enline2, _p__line2, _p_direction);
-    Global._AddTransToke(_p__enread, _p__read, _p_direction);
-    Global._AddTransToke(_p__entext1, _p__text1, _p_direction);
-    Global._AddTransToke(_p__entext2, _p__text2, _p_direction);
-    Global._AddTransToke(_p__ennumber1, _p__number1, _p_direction);
-    Global._AddTransToke(_p__ennumber2, _p__number2, _p_direction);
-    Global._AddTransToke(_p__enrandom, _p__random, _p_direction);
-    Global._AddTransToke(_p__enwait, _p__wait, _p_direction);
-    Global._AddTransToke(_p__ensound, _p__sound, _p_direction);
-    Global._AddTransToke(_p__enbeep, _p__beep, _p_direction);
-    Global._AddTransToke(_p__enbell, _p__bell, _p_direction);
-    Global._AddTransToke(_p__ending, _p__ding, _p_direction);
-    Global._AddTransToke(_p__enclick, _p__click, _p_direction);
-    Global._AddTransToke(_p__enchime, _p__chime, _p_direction);
-    Global._AddTransToke(_p__enintegraldivision, _p__integraldivision, _p_direction);
-    Global._AddTransToke(_p__encommmentsymbol, _p__commentsymbol, _p_direction);
+    Global._AddTransToke(_p__entrue, _p__true, forwardConversion);
+    Global._AddTransToke(_p__enfalse, _p__false, forwardConversion);
+    Global._AddTransToke(_p__enif, _p__if, forwardConversion);
+    Global._AddTransToke(_p__enelseif, _p__elseif, forwardConversion);
+    Global._AddTransToke(_p__enelse, _p__else, forwardConversion);
+    Global._AddTransToke(_p__enendif, _p__endif, forwardConversion);
+    Global._AddTransToke(_p__enand, _p__and, forwardConversion);
+    Global._AddTransToke(_p__enor, _p__or, forwardConversion);
+    Global._AddTransToke(_p__enwhile, _p__while, forwardConversion);
+    Global._AddTransToke(_p__enwend, _p__wend, forwardConversion);
+    Global._AddTransToke(_p__enfor, _p__for, forwardConversion);
+    Global._AddTransToke(_p__ento1, _p__to1, forwardConversion);
+    Global._AddTransToke(_p__ento2, _p__to2, forwardConversion);
+    Global._AddTransToke(_p__enstep, _p__step, forwardConversion);
+    Global._AddTransToke(_p__ennext, _p__next, forwardConversion);
+    Global._AddTransToke(_p__enexitloop, _p__exitloop, forwardConversion);
+    Global._AddTransToke(_p__enwrite, _p__write, forwardConversion);
+    Global._AddTransToke(_p__enline1, _p__line1, forwardConversion);
+    Global._AddTransToke(_p__enline2, _p__line2, forwardConversion);
+    Global._AddTransToke(_p__enread, _p__read, forwardConversion);
+    Global._AddTransToke(_p__entext1, _p__text1, forwardConversion);
+    Global._AddTransToke(_p__entext2, _p__text2, forwardConversion);
+    Global._AddTransToke(_p__ennumber1, _p__number1, forwardConversion);
+    Global._AddTransToke(_p__ennumber2, _p__number2, forwardConversion);
+    Global._AddTransToke(_p__enrandom, _p__random, forwardConversion);
+    Global._AddTransToke(_p__enwait, _p__wait, forwardConversion);
+    Global._AddTransToke(_p__ensound, _p__sound, forwardConversion);
+    Global._AddTransToke(_p__enbeep, _p__beep, forwardConversion);
+    Global._AddTransToke(_p__enbell, _p__bell, forwardConversion);
+    Global._AddTransToke(_p__ending, _p__ding, forwardConversion);
+    Global._AddTransToke(_p__enclick, _p__click, forwardConversion);
+    Global._AddTransToke(_p__enchime, _p__chime, forwardConversion);
+    Global._AddTransToke(_p__enintegraldivision, _p__integraldivision, forwardConversion);
+    Global._AddTransToke(_p__encommmentsymbol, _p__commentsymbol, forwardConversion);
   }
 
   private static void _AddTransToke(Microsoft.SmallVisualBasic.Library.Primitive enWord, Microsoft.SmallVisualBasic.Library.Primitive arWord, Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
@@ -217,20 +212,19 @@ public sealed partial class Global
   [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.String)]
   public static Microsoft.SmallVisualBasic.Library.Primitive ConvertVarName(Microsoft.SmallVisualBasic.Library.Primitive varName)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive _p_name = varName;
     Microsoft.SmallVisualBasic.Library.Primitive _p_result = "";
-    Microsoft.SmallVisualBasic.Library.Primitive _p_length = Microsoft.SmallVisualBasic.Library.Text.GetLength(_p_name);
+    Microsoft.SmallVisualBasic.Library.Primitive _p_length = Microsoft.SmallVisualBasic.Library.Text.GetLength(varName);
     Microsoft.SmallVisualBasic.Library.Primitive _p_i = 1;
     while (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(_p_i <= _p_length))
     {
-      Microsoft.SmallVisualBasic.Library.Primitive _p_letters = Microsoft.SmallVisualBasic.Library.Text.GetSubText(_p_name, _p_i, 2);
+      Microsoft.SmallVisualBasic.Library.Primitive _p_letters = Microsoft.SmallVisualBasic.Library.Text.GetSubText(varName, _p_i, 2);
       if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.Library.Primitive.op_And(Microsoft.SmallVisualBasic.Library.Text.GetLength(_p_letters) == 2, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_lettersmap, _p_letters) != "")))
       {
         _p_i = _p_i + 2;
       }
       else
       {
-        _p_letters = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_name, _p_i);
+        _p_letters = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(varName, _p_i);
         _p_i = _p_i + 1;
       }
       if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_lettersmap, _p_letters) != ""))

@@ -2,16 +2,13 @@ public sealed partial class Global
 {
   public static void ReportError(Microsoft.SmallVisualBasic.Library.Primitive msg, Microsoft.SmallVisualBasic.Library.Primitive line, Microsoft.SmallVisualBasic.Library.Primitive tokenIndex)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive msg_userArgument = msg;
-    Microsoft.SmallVisualBasic.Library.Primitive line_userArgument = line;
-    Microsoft.SmallVisualBasic.Library.Primitive tokenIndex_userArgument = tokenIndex;
     if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Global._p_terminated))
       return;
     Global._p_terminated = (Microsoft.SmallVisualBasic.Library.Primitive) "True";
     Microsoft.SmallVisualBasic.Library.Primitive code = Microsoft.SmallVisualBasic.WinForms.TextBox.GetText(Global._p_editortextbox);
-    Microsoft.SmallVisualBasic.Library.Primitive token = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(Global._p_tokens, tokenIndex_userArgument);
+    Microsoft.SmallVisualBasic.Library.Primitive token = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(Global._p_tokens, tokenIndex);
     Microsoft.SmallVisualBasic.Library.Primitive position = (Microsoft.SmallVisualBasic.Library.Primitive) 0.0;
-    Microsoft.SmallVisualBasic.Library.Primitive lastLine = Microsoft.SmallVisualBasic.Library.Text.ToNumber(line_userArgument - (Microsoft.SmallVisualBasic.Library.Primitive) 1.0);
+    Microsoft.SmallVisualBasic.Library.Primitive lastLine = Microsoft.SmallVisualBasic.Library.Text.ToNumber(line - (Microsoft.SmallVisualBasic.Library.Primitive) 1.0);
     Microsoft.SmallVisualBasic.Library.Primitive step = (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
     Microsoft.SmallVisualBasic.Library.Primitive lineNo = Microsoft.SmallVisualBasic.Library.Text.ToNumber((Microsoft.SmallVisualBasic.Library.Primitive) 1.0);
     while (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(lineNo <= lastLine))
@@ -27,12 +24,12 @@ public sealed partial class Global
     {
       Microsoft.SmallVisualBasic.Library.Primitive message = (Microsoft.SmallVisualBasic.Library.Primitive) "";
       message = Microsoft.SmallVisualBasic.Library.Primitive.SetArrayValue((Microsoft.SmallVisualBasic.Library.Primitive) "خطأ عند الكلمة رقم ", message, (Microsoft.SmallVisualBasic.Library.Primitive) 1.0);
-      Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, tokenIndex_userArgument);
+      Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, tokenIndex);
       Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, (Microsoft.SmallVisualBasic.Library.Primitive) " في السطر رقم ");
-      Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, line_userArgument);
+      Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, line);
       Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, (Microsoft.SmallVisualBasic.Library.Primitive) ":");
       Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, (Microsoft.SmallVisualBasic.Library.Primitive) Microsoft.SmallVisualBasic.WinForms.Chars.Lf);
-      Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, msg_userArgument);
+      Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, msg);
       Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, (Microsoft.SmallVisualBasic.Library.Primitive) Microsoft.SmallVisualBasic.WinForms.Chars.Lf);
       Microsoft.SmallVisualBasic.Library.Array.AddNextItem(message, Global._p_proendmsg);
       Global.Terminate(Microsoft.SmallVisualBasic.Library.Array.Join(message, (Microsoft.SmallVisualBasic.Library.Primitive) ""), (Microsoft.SmallVisualBasic.Library.Primitive) "True");
@@ -236,17 +233,15 @@ public sealed partial class Global
 
   private static void _DoColorCode(Microsoft.SmallVisualBasic.Library.Primitive targetLabel, Microsoft.SmallVisualBasic.Library.Primitive code)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive targetLabel_userArgument = targetLabel;
-    Microsoft.SmallVisualBasic.Library.Primitive code_userArgument = code;
-    Microsoft.SmallVisualBasic.WinForms.Label.SetText(targetLabel_userArgument, (Microsoft.SmallVisualBasic.Library.Primitive) "");
+    Microsoft.SmallVisualBasic.WinForms.Label.SetText(targetLabel, (Microsoft.SmallVisualBasic.Library.Primitive) "");
     Microsoft.SmallVisualBasic.Library.Primitive plain = (Microsoft.SmallVisualBasic.Library.Primitive) "";
     Microsoft.SmallVisualBasic.Library.Primitive word = (Microsoft.SmallVisualBasic.Library.Primitive) "";
     Microsoft.SmallVisualBasic.Library.Primitive inQuotes = (Microsoft.SmallVisualBasic.Library.Primitive) "False";
-    Microsoft.SmallVisualBasic.Library.Primitive lastIndex = Microsoft.SmallVisualBasic.Library.Text.GetLength(code_userArgument) + (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
+    Microsoft.SmallVisualBasic.Library.Primitive lastIndex = Microsoft.SmallVisualBasic.Library.Text.GetLength(code) + (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
     Microsoft.SmallVisualBasic.Library.Primitive index = (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
     while (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(index <= lastIndex))
     {
-      Microsoft.SmallVisualBasic.Library.Primitive ch = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(code_userArgument, index);
+      Microsoft.SmallVisualBasic.Library.Primitive ch = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(code, index);
       if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.Library.Primitive.op_And(inQuotes == (Microsoft.SmallVisualBasic.Library.Primitive) "False", Microsoft.SmallVisualBasic.Library.Primitive.op_Or(Microsoft.SmallVisualBasic.Library.Primitive.op_Or(ch == (Microsoft.SmallVisualBasic.Library.Primitive) "_", Microsoft.SmallVisualBasic.WinForms.Chars.IsDigit(ch)), Microsoft.SmallVisualBasic.WinForms.Chars.IsLetter(ch)))))
       {
         word = Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(word, ch);
@@ -255,8 +250,8 @@ public sealed partial class Global
       {
         if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(Microsoft.SmallVisualBasic.WinForms.ArrayEx.ContainsValue(Global._p_basicwords, word)))
         {
-          Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel_userArgument, plain, (Microsoft.SmallVisualBasic.Library.Primitive) "");
-          Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel_userArgument, word, Global._p__keywordscolor);
+          Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel, plain, (Microsoft.SmallVisualBasic.Library.Primitive) "");
+          Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel, word, Global._p__keywordscolor);
           plain = (Microsoft.SmallVisualBasic.Library.Primitive) "";
         }
         else
@@ -268,12 +263,11 @@ public sealed partial class Global
       }
       index = index + (Microsoft.SmallVisualBasic.Library.Primitive) 1.0;
     }
-    Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel_userArgument, plain, (Microsoft.SmallVisualBasic.Library.Primitive) "");
+    Microsoft.SmallVisualBasic.WinForms.Label.AppendText(targetLabel, plain, (Microsoft.SmallVisualBasic.Library.Primitive) "");
   }
 
   public static void ColorLine(Microsoft.SmallVisualBasic.Library.Primitive inputText)
   {
-    Microsoft.SmallVisualBasic.Library.Primitive inputText_userArgument = inputText;
-    Global._DoColorCode(Global._p_lblline, inputText_userArgument);
+    Global._DoColorCode(Global._p_lblline, inputText);
   }
 }

@@ -7,27 +7,25 @@ public sealed partial class Global
 	[Microsoft.SmallVisualBasic.WinForms.ReturnValueType(VariableType.Text)]
 	public static Primitive AreEquals(Primitive left, Primitive right)
 	{
-		var _left = left;
-		var _right = right;
-		if (Primitive.ConvertToBoolean(Text.AreEquals(_left, _right, "True")))
+		if (Primitive.ConvertToBoolean(Text.AreEquals(left, right, "True")))
 		{
 			return "True";
 		}
-		else if (Primitive.ConvertToBoolean(Text.AreEquals(_left, _p__true, "False")))
+		else if (Primitive.ConvertToBoolean(Text.AreEquals(left, _p__true, "False")))
 		{
-			return Text.AreEquals(_right, "True", "False");
+			return Text.AreEquals(right, "True", "False");
 		}
-		else if (Primitive.ConvertToBoolean(Text.AreEquals(_right, _p__true, "False")))
+		else if (Primitive.ConvertToBoolean(Text.AreEquals(right, _p__true, "False")))
 		{
-			return Text.AreEquals(_left, "True", "False");
+			return Text.AreEquals(left, "True", "False");
 		}
-		else if (Primitive.ConvertToBoolean(Text.AreEquals(_left, _p__false, "False")))
+		else if (Primitive.ConvertToBoolean(Text.AreEquals(left, _p__false, "False")))
 		{
-			return Text.AreEquals(_right, "False", "False");
+			return Text.AreEquals(right, "False", "False");
 		}
-		else if (Primitive.ConvertToBoolean(Text.AreEquals(_right, _p__false, "False")))
+		else if (Primitive.ConvertToBoolean(Text.AreEquals(right, _p__false, "False")))
 		{
-			return Text.AreEquals(_left, "False", "False");
+			return Text.AreEquals(left, "False", "False");
 		}
 		else
 		{

@@ -127,8 +127,7 @@ public sealed partial class Global
 
     public static Primitive IsTrue(Primitive value)
     {
-        Primitive trueValue = value;
-        return Primitive.op_Or(trueValue, Text.AreEquals(trueValue, _p__true, "False"));
+        return Primitive.op_Or(value, Text.AreEquals(value, _p__true, "False"));
     }
 
     public static Primitive FindClosingToken(Primitive openToken, Primitive closeToken, Primitive startLine)

@@ -186,12 +186,9 @@ public sealed partial class Global
 	[Microsoft.SmallVisualBasic.WinForms.ReturnValueTypeAttribute(
         (Microsoft.SmallVisualBasic.VariableType)(5))]
     public static Primitive IsValidVarName(
-        Primitive name, Primitive line, 
-        Primitive tokenIndex)
+        Primitive varName, Primitive lineNumber, 
+        Primitive errorIndex)
     {
-        Primitive varName = name;
-        Primitive lineNumber = line;
-        Primitive errorIndex = tokenIndex;
         if (Primitive.ConvertToBoolean(
             Text.IsNumeric(
                 Primitive.GetArrayValue(varName, 
@@ -270,9 +267,8 @@ public sealed partial class Global
   
 	[Microsoft.SmallVisualBasic.WinForms.ReturnValueTypeAttribute(
         (Microsoft.SmallVisualBasic.VariableType)(5))]
-    public static Primitive IsValidVarName2(Primitive name)
+    public static Primitive IsValidVarName2(Primitive varName)
     {
-        Primitive varName = name;
         if (Primitive.ConvertToBoolean(
             Primitive.op_Or(varName == _p__and, 
                 Text.IsNumeric(

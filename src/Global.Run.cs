@@ -116,11 +116,8 @@ public sealed partial class Global
         Microsoft.SmallVisualBasic.Library.Timer.Tick += new Microsoft.SmallVisualBasic.Library.SmallVisualBasicCallback(ManageCodeColoring);
     }
 
-    public static void Tokenize(Microsoft.SmallVisualBasic.Library.Primitive line, Microsoft.SmallVisualBasic.Library.Primitive lineNum, Microsoft.SmallVisualBasic.Library.Primitive commentSymbol)
+    public static void Tokenize(Microsoft.SmallVisualBasic.Library.Primitive lineText, Microsoft.SmallVisualBasic.Library.Primitive lineNumber, Microsoft.SmallVisualBasic.Library.Primitive commentChar)
     {
-        Microsoft.SmallVisualBasic.Library.Primitive lineText = line;
-        Microsoft.SmallVisualBasic.Library.Primitive lineNumber = lineNum;
-        Microsoft.SmallVisualBasic.Library.Primitive commentChar = commentSymbol;
         _p_tokens = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
         Microsoft.SmallVisualBasic.Library.Primitive tokensCount = ((Microsoft.SmallVisualBasic.Library.Primitive)(1));
         Microsoft.SmallVisualBasic.Library.Primitive currentToken = ((Microsoft.SmallVisualBasic.Library.Primitive)(""));
@@ -334,10 +331,8 @@ public sealed partial class Global
         Terminate(_p_proendmsg, ((Microsoft.SmallVisualBasic.Library.Primitive)("False")));
     }
 
-    public static void Terminate(Microsoft.SmallVisualBasic.Library.Primitive msg, Microsoft.SmallVisualBasic.Library.Primitive isError)
+    public static void Terminate(Microsoft.SmallVisualBasic.Library.Primitive message, Microsoft.SmallVisualBasic.Library.Primitive errorFlag)
     {
-        Microsoft.SmallVisualBasic.Library.Primitive message = msg;
-        Microsoft.SmallVisualBasic.Library.Primitive errorFlag = isError;
         if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(errorFlag))
         {
             Microsoft.SmallVisualBasic.Library.TextWindow.AppendFormatted(Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(Microsoft.SmallVisualBasic.WinForms.Chars.Lf, message), ((Microsoft.SmallVisualBasic.Library.Primitive)("")), ((Microsoft.SmallVisualBasic.Library.Primitive)(20)), ((Microsoft.SmallVisualBasic.Library.Primitive)("True")), ((Microsoft.SmallVisualBasic.Library.Primitive)("False")), ((Microsoft.SmallVisualBasic.Library.Primitive)("False")), Microsoft.SmallVisualBasic.WinForms.Colors.Red, Microsoft.SmallVisualBasic.WinForms.Colors.Yellow);
