@@ -293,7 +293,7 @@ public sealed partial class Global
       _p_expresult = BuildExpressionText(_p_nexttokenindex + (Primitive)1);
       Primitive _p_tooperand = Primitive.GetArrayValue(_p_expresult, (Primitive)1);
       _p_nexttokenindex = Primitive.GetArrayValue(_p_expresult, (Primitive)2);
-      Primitive _p_issteponefortojnt = (Primitive)"True";
+      Primitive _p_isstepone = (Primitive)"True";
       Primitive _p_stepoperand = default(Primitive);
       if (Primitive.ConvertToBoolean(_p_nexttokenindex <= _p_tokencount))
       {
@@ -302,11 +302,11 @@ public sealed partial class Global
         {
           _p_expresult = BuildExpressionText(_p_nexttokenindex + (Primitive)1);
           _p_stepoperand = Primitive.GetArrayValue(_p_expresult, (Primitive)1);
-          _p_issteponefortojnt = (Primitive)"False";
+          _p_isstepone = (Primitive)"False";
         }
       }
       Primitive _p_converteddecl = Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.op_Concatenate(Primitive.GetArrayValue(_p_desttokes, _p__enfor), (Primitive)" "), Primitive.GetArrayValue(_p_vars, _p_loopvar)), (Primitive)" = "), _p_fromoperand), (Primitive)" "), Primitive.GetArrayValue(_p_desttokes, _p__ento1)), (Primitive)" "), _p_tooperand);
-      if (Primitive.ConvertToBoolean(_p_issteponefortojnt))
+      if (Primitive.ConvertToBoolean(_p_isstepone))
       {
         return _p_converteddecl;
       }

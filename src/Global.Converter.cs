@@ -11,7 +11,7 @@ public sealed partial class Global
   }
 
   /// <summary>
-  ///   Converts Small Basic to Sahla
+  ///   Converts Sahla code line by line, keeping each line's leading spaces
   /// </summary>
   [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.String)]
   private static Microsoft.SmallVisualBasic.Library.Primitive _ConvertSahlaCode(Microsoft.SmallVisualBasic.Library.Primitive code, Microsoft.SmallVisualBasic.Library.Primitive toEnSahla, Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
@@ -35,19 +35,19 @@ public sealed partial class Global
     {
       Microsoft.SmallVisualBasic.Library.Primitive _p_Line = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(statementsArr, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(statementIndices, _p_loopIndex));
       
-      Microsoft.SmallVisualBasic.Library.Primitive _p_spaceaccountwhentostart = 0;
+      Microsoft.SmallVisualBasic.Library.Primitive _p_leadingspaces = 0;
       Microsoft.SmallVisualBasic.Library.Primitive lineArr = _p_Line;
       Microsoft.SmallVisualBasic.Library.Primitive charIndices = Microsoft.SmallVisualBasic.Library.Array.GetAllIndices(lineArr);
       Microsoft.SmallVisualBasic.Library.Primitive charCount = Microsoft.SmallVisualBasic.Library.Array.GetItemCount(charIndices);
       
-      Microsoft.SmallVisualBasic.Library.Primitive _p_loopIndexp1;
-      for (_p_loopIndexp1 = 1;
-      Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(_p_loopIndexp1 <= charCount); _p_loopIndexp1 = (_p_loopIndexp1 + 1))
+      Microsoft.SmallVisualBasic.Library.Primitive _p_charLoopIndex;
+      for (_p_charLoopIndex = 1;
+      Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean(_p_charLoopIndex <= charCount); _p_charLoopIndex = (_p_charLoopIndex + 1))
       {
-        Microsoft.SmallVisualBasic.Library.Primitive _p_ch = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(lineArr, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(charIndices, _p_loopIndexp1));
+        Microsoft.SmallVisualBasic.Library.Primitive _p_ch = Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(lineArr, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(charIndices, _p_charLoopIndex));
         if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean((_p_ch == " ")))
         {
-          _p_spaceaccountwhentostart = (_p_spaceaccountwhentostart + 1);
+          _p_leadingspaces = (_p_leadingspaces + 1);
         }
         else
         {
@@ -55,14 +55,14 @@ public sealed partial class Global
         }
       }
       Global.Tokenize(_p_Line, _p_lineindex, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_orgtokes, _p__encommmentsymbol));
-      Microsoft.SmallVisualBasic.WinForms.ArrayEx.Append(_p_outputlines, Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(Microsoft.SmallVisualBasic.Library.Text.Repeat(" ", _p_spaceaccountwhentostart), Global.ConvertLine()));
+      Microsoft.SmallVisualBasic.WinForms.ArrayEx.Append(_p_outputlines, Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(Microsoft.SmallVisualBasic.Library.Text.Repeat(" ", _p_leadingspaces), Global.ConvertLine()));
       _p_lineindex = (_p_lineindex + 1);
     }
     return Microsoft.SmallVisualBasic.WinForms.ArrayEx.Join(_p_outputlines, Microsoft.SmallVisualBasic.WinForms.Chars.CrLf);
   }
   
   /// <summary>
-  ///   Map Unicode characters to their Latin equivelants
+  ///   Map Unicode characters to their Latin equivalents
   /// </summary>
   public static void MapLetters(Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)
   {
