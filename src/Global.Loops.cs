@@ -184,7 +184,7 @@ public sealed partial class Global
     }
   
 	[Microsoft.SmallVisualBasic.WinForms.ReturnValueTypeAttribute(
-        (Microsoft.SmallVisualBasic.VariableType)(5))]
+        Microsoft.SmallVisualBasic.VariableType.Boolean)]
     public static Primitive IsValidVarName(
         Primitive varName, Primitive lineNumber, 
         Primitive errorIndex)
@@ -266,7 +266,7 @@ public sealed partial class Global
     }
   
 	[Microsoft.SmallVisualBasic.WinForms.ReturnValueTypeAttribute(
-        (Microsoft.SmallVisualBasic.VariableType)(5))]
+        Microsoft.SmallVisualBasic.VariableType.Boolean)]
     public static Primitive IsValidVarName2(Primitive varName)
     {
         if (Primitive.ConvertToBoolean(
