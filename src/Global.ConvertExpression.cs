@@ -10,9 +10,9 @@ public sealed partial class Global
 	  Primitive result = ConvertExpression(pos);
 	  Primitive ep = result[2];
 	  Primitive token = _p_tokens[ep][3];
-	  if ((Text.StartsWith(Text.Trim(token), _p_orgtokes[_p__encommmentsymbol]))) {
-	    Primitive i = Text.IndexOf(token, _p_orgtokes[_p__encommmentsymbol], 1, "False");
-	    token[i] = _p_desttokes[_p__encommmentsymbol];
+	  if ((Text.StartsWith(Text.Trim(token), _p_orgtokes[_p__encommentsymbol]))) {
+	    Primitive i = Text.IndexOf(token, _p_orgtokes[_p__encommentsymbol], 1, "False");
+	    token[i] = _p_desttokes[_p__encommentsymbol];
 	    Primitive values = "";
 	    values[1] = result[1] + token;
 	    values[2] = ep + 1;

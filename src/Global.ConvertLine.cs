@@ -11,9 +11,9 @@ public sealed partial class Global
     {
       Primitive _p_tokencount = ArrayEx.GetCount(_p_tokens);
       Primitive _p_firsttoken = Text.Trim(Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)1), (Primitive)3));
-      if (Primitive.ConvertToBoolean(Primitive.GetArrayValue(_p_firsttoken, (Primitive)1) == Primitive.GetArrayValue(_p_orgtokes, _p__encommmentsymbol)))
+      if (Primitive.ConvertToBoolean(Primitive.GetArrayValue(_p_firsttoken, (Primitive)1) == Primitive.GetArrayValue(_p_orgtokes, _p__encommentsymbol)))
       {
-        _p_firsttoken = Primitive.SetArrayValue(Primitive.GetArrayValue(_p_desttokes, _p__encommmentsymbol), _p_firsttoken, (Primitive)1);
+        _p_firsttoken = Primitive.SetArrayValue(Primitive.GetArrayValue(_p_desttokes, _p__encommentsymbol), _p_firsttoken, (Primitive)1);
         return _p_firsttoken;
       }
       Primitive _p_expresult;

@@ -54,7 +54,7 @@ public sealed partial class Global
           break;
         }
       }
-      Global.Tokenize(_p_Line, _p_lineindex, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_orgtokes, _p__encommmentsymbol));
+      Global.Tokenize(_p_Line, _p_lineindex, Microsoft.SmallVisualBasic.Library.Primitive.GetArrayValue(_p_orgtokes, _p__encommentsymbol));
       Microsoft.SmallVisualBasic.WinForms.ArrayEx.Append(_p_outputlines, Microsoft.SmallVisualBasic.Library.Primitive.op_Concatenate(Microsoft.SmallVisualBasic.Library.Text.Repeat(" ", _p_leadingspaces), Global.ConvertLine()));
       _p_lineindex = (_p_lineindex + 1);
     }
@@ -189,7 +189,7 @@ public sealed partial class Global
     Global._AddTransToke(_p__enclick, _p__click, forwardConversion);
     Global._AddTransToke(_p__enchime, _p__chime, forwardConversion);
     Global._AddTransToke(_p__enintegraldivision, _p__integraldivision, forwardConversion);
-    Global._AddTransToke(_p__encommmentsymbol, _p__commentsymbol, forwardConversion);
+    Global._AddTransToke(_p__encommentsymbol, _p__commentsymbol, forwardConversion);
   }
 
   private static void _AddTransToke(Microsoft.SmallVisualBasic.Library.Primitive enWord, Microsoft.SmallVisualBasic.Library.Primitive arWord, Microsoft.SmallVisualBasic.Library.Primitive forwardConversion)

@@ -84,7 +84,7 @@ public sealed partial class Global
 		{
 			if (Primitive.ConvertToBoolean(_currTok != ""))
 			{
-				if (Primitive.ConvertToBoolean(Primitive.op_And(ArrayEx.ContainsValue(_p_opertors, _currTok) == "False", ArrayEx.ContainsValue(_p_basicwords, _currTok) == "False")))
+				if (Primitive.ConvertToBoolean(Primitive.op_And(ArrayEx.ContainsValue(_p_operators, _currTok) == "False", ArrayEx.ContainsValue(_p_basicwords, _currTok) == "False")))
 				{
 					ReportError("المعامل '" + _currTok + "' غير معروف", _p_lineindex, _pos);
 					Primitive _retVal = "";
@@ -267,7 +267,7 @@ public sealed partial class Global
 				Array.AddNextItem(_retVal, _pos + 1);
 				return _retVal;
 			}
-			else if (Primitive.ConvertToBoolean(ArrayEx.ContainsValue(_p_opertors, _currTok)))
+			else if (Primitive.ConvertToBoolean(ArrayEx.ContainsValue(_p_operators, _currTok)))
 			{
 				ReportError(" لا يمكن استخدام المعامل '" + _currTok + "' في هذا الموضغ", _p_lineindex, _pos);
 			}

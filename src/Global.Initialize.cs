@@ -140,7 +140,7 @@ public static void Initialize() {
     Microsoft.SmallVisualBasic.Library.Array.AddNextItem(__tmparray__4, _p__integraldivision);
     Microsoft.SmallVisualBasic.Library.Array.AddNextItem(__tmparray__4, (Microsoft.SmallVisualBasic.Library.Primitive)"%");
     Microsoft.SmallVisualBasic.Library.Array.AddNextItem(__tmparray__4, (Microsoft.SmallVisualBasic.Library.Primitive)"^");
-    _p_opertors = __tmparray__4;
+    _p_operators = __tmparray__4;
     _p_fontnames = Microsoft.SmallVisualBasic.Library.Desktop.FontNames;
     _p__settingsfile = (Microsoft.SmallVisualBasic.Library.Primitive)"%LOCALAPPDATA%/Sahla.settings";
     _p__settings = Microsoft.SmallVisualBasic.Library.File.ReadLines(_p__settingsfile);
@@ -225,7 +225,7 @@ public static void Initialize() {
     _p__enclick = (Microsoft.SmallVisualBasic.Library.Primitive)"Click";
     _p__enchime = (Microsoft.SmallVisualBasic.Library.Primitive)"Chime";
     _p__enintegraldivision = (Microsoft.SmallVisualBasic.Library.Primitive)"\\";
-    _p__encommmentsymbol = (Microsoft.SmallVisualBasic.Library.Primitive)"'";
+    _p__encommentsymbol = (Microsoft.SmallVisualBasic.Library.Primitive)"'";
     _p_orgtokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
     _p_desttokes = Microsoft.SmallVisualBasic.Library.Array.EmptyArray;
 }
@@ -274,12 +274,12 @@ public static Microsoft.SmallVisualBasic.Library.Primitive OperatorsCompletionLi
 }
 
 [Microsoft.SmallVisualBasic.WinForms.ReturnValueType(Microsoft.SmallVisualBasic.VariableType.Array)]
-public static Microsoft.SmallVisualBasic.Library.Primitive Opertors {
+public static Microsoft.SmallVisualBasic.Library.Primitive Operators {
     get {
-        return _p_opertors;
+        return _p_operators;
     }
     set {
-        _p_opertors = value;
+        _p_operators = value;
     }
 }
 

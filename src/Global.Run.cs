@@ -237,7 +237,7 @@ public sealed partial class Global
                         currentToken = ((Microsoft.SmallVisualBasic.Library.Primitive)(""));
                     }
                 }
-                else if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean((Microsoft.SmallVisualBasic.WinForms.ArrayEx.ContainsValue(_p_opertors, character))))
+                else if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean((Microsoft.SmallVisualBasic.WinForms.ArrayEx.ContainsValue(_p_operators, character))))
                 {
                     Microsoft.SmallVisualBasic.Library.Primitive tokenInfo;
                     if (Microsoft.SmallVisualBasic.Library.Primitive.ConvertToBoolean((currentToken != ((Microsoft.SmallVisualBasic.Library.Primitive)("")))))

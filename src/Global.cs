@@ -41,7 +41,7 @@ public sealed partial class Global
     static Primitive _p_basicwords;
     static Primitive _p_commandscompletionlist;
     static Primitive _p_operatorscompletionlist;
-    static Primitive _p_opertors;
+    static Primitive _p_operators;
     static Primitive _p_fontnames;
     static Primitive _p__settingsfile;
     static Primitive _p__settings;
@@ -97,7 +97,7 @@ public sealed partial class Global
     static Primitive _p__enclick;
     static Primitive _p__enchime;
     static Primitive _p__enintegraldivision;
-    static Primitive _p__encommmentsymbol;
+    static Primitive _p__encommentsymbol;
     static Primitive _p_orgtokes;
     static Primitive _p_desttokes;
     static Primitive __tmparray__1;
