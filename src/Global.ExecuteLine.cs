@@ -7,9 +7,9 @@ public sealed partial class Global
 {
 		public static void ExecuteLine()
 		{
-			Primitive varnumtokens = ArrayEx.GetCount(_p_tokens);
+			Primitive numtokens = ArrayEx.GetCount(_p_tokens);
 			Primitive statement;
-			if (Primitive.ConvertToBoolean(Primitive.op_Or(varnumtokens == (Primitive)0.0, TextWindow.IsClosed)))
+			if (Primitive.ConvertToBoolean(Primitive.op_Or(numtokens == (Primitive)0.0, TextWindow.IsClosed)))
 			{
 				return;
 			}
@@ -19,30 +19,30 @@ public sealed partial class Global
 				return;
 			}
 			Primitive values;
-			Primitive varerrorindex;
+			Primitive errorindex;
 			if (Primitive.ConvertToBoolean(statement == _p__wait))
 			{
-				if (Primitive.ConvertToBoolean(varnumtokens == (Primitive)1.0))
+				if (Primitive.ConvertToBoolean(numtokens == (Primitive)1.0))
 				{
 					Program.Delay((Primitive)1000.0);
 				}
 				else
 				{
 					values = EvaluateExpression((Primitive)2.0);
-					varerrorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
-					if (Primitive.ConvertToBoolean(varerrorindex < varnumtokens))
+					errorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
+					if (Primitive.ConvertToBoolean(errorindex < numtokens))
 					{
-						ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, varerrorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, varerrorindex);
+						ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, errorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, errorindex);
 						return;
 					}
-					Primitive vartime = Primitive.GetArrayValue(values, (Primitive)1.0);
-					if (Primitive.ConvertToBoolean(Text.IsNumeric(vartime)))
+					Primitive time = Primitive.GetArrayValue(values, (Primitive)1.0);
+					if (Primitive.ConvertToBoolean(Text.IsNumeric(time)))
 					{
-						Program.Delay(vartime);
+						Program.Delay(time);
 					}
 					else
 					{
-						ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", vartime), (Primitive)"' لا تصلح كمدة زمنية"), _p_lineindex, (Primitive)2.0);
+						ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", time), (Primitive)"' لا تصلح كمدة زمنية"), _p_lineindex, (Primitive)2.0);
 					}
 				}
 			}
@@ -52,14 +52,14 @@ public sealed partial class Global
 				if (Primitive.ConvertToBoolean(statement == _p__write))
 				{
 					value = Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)2.0), (Primitive)3.0);
-					if (Primitive.ConvertToBoolean(varnumtokens == (Primitive)1.0))
+					if (Primitive.ConvertToBoolean(numtokens == (Primitive)1.0))
 					{
 						ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"يجب أن تكتب الرسالة بعد الأمر '", _p__write), (Primitive)"'"), _p_lineindex, (Primitive)1.0);
 					}
 					else if (Primitive.ConvertToBoolean(Primitive.op_Or(value == _p__line1, value == _p__line2)))
 					{
 						Primitive message;
-						if (Primitive.ConvertToBoolean(varnumtokens == (Primitive)2.0))
+						if (Primitive.ConvertToBoolean(numtokens == (Primitive)2.0))
 						{
 							message = "";
 						}
@@ -67,10 +67,10 @@ public sealed partial class Global
 						{
 							values = EvaluateExpression((Primitive)3.0);
 							message = Primitive.GetArrayValue(values, (Primitive)1.0);
-							varerrorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
-							if (Primitive.ConvertToBoolean(varerrorindex < varnumtokens))
+							errorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
+							if (Primitive.ConvertToBoolean(errorindex < numtokens))
 							{
-								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, varerrorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, varerrorindex);
+								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, errorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, errorindex);
 								return;
 							}
 						}
@@ -83,10 +83,10 @@ public sealed partial class Global
 					else
 					{
 						values = EvaluateExpression((Primitive)2.0);
-						varerrorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
-						if (Primitive.ConvertToBoolean(varerrorindex < varnumtokens))
+						errorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
+						if (Primitive.ConvertToBoolean(errorindex < numtokens))
 						{
-							ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, varerrorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, varerrorindex);
+							ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, errorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, errorindex);
 							return;
 						}
 						if (Primitive.ConvertToBoolean(TextWindow.IsClosed))
@@ -130,13 +130,13 @@ public sealed partial class Global
 					if (Primitive.ConvertToBoolean(statement == _p__sound))
 					{
 						value = Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)2.0), (Primitive)3.0);
-						if (Primitive.ConvertToBoolean(varnumtokens == (Primitive)1.0))
+						if (Primitive.ConvertToBoolean(numtokens == (Primitive)1.0))
 						{
 							ReportError("يجب أن تكتب اسم الصوت أو مسار ملف صوت", _p_lineindex, (Primitive)1.0);
 						}
 						else if (Primitive.ConvertToBoolean(value == _p__beep))
 						{
-							if (Primitive.ConvertToBoolean(varnumtokens > (Primitive)2.0))
+							if (Primitive.ConvertToBoolean(numtokens > (Primitive)2.0))
 							{
 								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)3.0), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, (Primitive)3.0);
 								return;
@@ -145,7 +145,7 @@ public sealed partial class Global
 						}
 						else if (Primitive.ConvertToBoolean(value == _p__bell))
 						{
-							if (Primitive.ConvertToBoolean(varnumtokens > (Primitive)2.0))
+							if (Primitive.ConvertToBoolean(numtokens > (Primitive)2.0))
 							{
 								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)3.0), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, (Primitive)3.0);
 								return;
@@ -154,7 +154,7 @@ public sealed partial class Global
 						}
 						else if (Primitive.ConvertToBoolean(value == _p__ding))
 						{
-							if (Primitive.ConvertToBoolean(varnumtokens > (Primitive)2.0))
+							if (Primitive.ConvertToBoolean(numtokens > (Primitive)2.0))
 							{
 								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)3.0), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, (Primitive)3.0);
 								return;
@@ -163,7 +163,7 @@ public sealed partial class Global
 						}
 						else if (Primitive.ConvertToBoolean(value == _p__click))
 						{
-							if (Primitive.ConvertToBoolean(varnumtokens > (Primitive)2.0))
+							if (Primitive.ConvertToBoolean(numtokens > (Primitive)2.0))
 							{
 								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)3.0), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, (Primitive)3.0);
 								return;
@@ -172,7 +172,7 @@ public sealed partial class Global
 						}
 						else if (Primitive.ConvertToBoolean(value == _p__chime))
 						{
-							if (Primitive.ConvertToBoolean(varnumtokens > (Primitive)2.0))
+							if (Primitive.ConvertToBoolean(numtokens > (Primitive)2.0))
 							{
 								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)3.0), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, (Primitive)3.0);
 								return;
@@ -182,26 +182,26 @@ public sealed partial class Global
 						else
 						{
 							values = EvaluateExpression((Primitive)2.0);
-							varerrorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
-							if (Primitive.ConvertToBoolean(varerrorindex < varnumtokens))
+							errorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
+							if (Primitive.ConvertToBoolean(errorindex < numtokens))
 							{
-								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, varerrorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, varerrorindex);
+								ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, errorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, errorindex);
 								return;
 							}
 							Sound.Play(Primitive.GetArrayValue(values, (Primitive)1.0));
 						}
 					}
-					else if (Primitive.ConvertToBoolean(Primitive.op_And(varnumtokens >= (Primitive)3.0, Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)2.0), (Primitive)3.0) == (Primitive)"=")))
+					else if (Primitive.ConvertToBoolean(Primitive.op_And(numtokens >= (Primitive)3.0, Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, (Primitive)2.0), (Primitive)3.0) == (Primitive)"=")))
 					{
 						if (Primitive.ConvertToBoolean(IsValidVarName(statement, _p_lineindex, (Primitive)1.0) == (Primitive)"False"))
 						{
 							return;
 						}
 						values = EvaluateExpression((Primitive)3.0);
-						varerrorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
-						if (Primitive.ConvertToBoolean(varerrorindex < varnumtokens))
+						errorindex = Primitive.GetArrayValue(values, (Primitive)2.0);
+						if (Primitive.ConvertToBoolean(errorindex < numtokens))
 						{
-							ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, varerrorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, varerrorindex);
+							ReportError(Primitive.op_Concatenate(Primitive.op_Concatenate((Primitive)"'", Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, errorindex), (Primitive)3.0)), (Primitive)"' غير متوقعة هنا"), _p_lineindex, errorindex);
 							return;
 						}
 						_p_vars = Primitive.SetArrayValue(Primitive.GetArrayValue(values, (Primitive)1.0), _p_vars, statement);
