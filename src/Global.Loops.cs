@@ -8,10 +8,7 @@ public sealed partial class Global
         Primitive tokenCount = ArrayEx.GetCount((Primitive)_p_tokens);
         if (Primitive.ConvertToBoolean(tokenCount < (Primitive)(6d)))
         {
-            ReportError((Primitive)"صيغة حلقة "
-                + "التكرار 'من.."
-                + " إلى' أقصر "
-                + "من اللازم", _p_lineindex,
+            ReportError((Primitive)"صيغة حلقة التكرار 'من.. إلى' أقصر من اللازم", _p_lineindex,
          (Primitive)(1d));
             return ;
         }
@@ -37,9 +34,7 @@ public sealed partial class Global
                     (Primitive)(3d)) 
                     != (Primitive)"="))
         {
-            ReportError((Primitive)"من المفروض "
-                + "وجود العلامة"
-                + " = هنا", 
+            ReportError((Primitive)"من المفروض وجود العلامة = هنا", 
                         _p_lineindex, 
                         (Primitive)(3d));
             return ;
@@ -64,9 +59,7 @@ public sealed partial class Global
             ReportError(
                 Primitive.op_Concatenate(
                     Primitive.op_Concatenate(
-                        (Primitive)"من المفروض "
-                        + "وجود الكلمة "
-                        + "'", _p__to1), 
+                        (Primitive)"من المفروض وجود الكلمة '", _p__to1), 
                         (Primitive)"' هنا"), 
                         _p_lineindex, tokenIndex);
             return ;
@@ -99,9 +92,7 @@ public sealed partial class Global
             {
                 ReportError(
                     Primitive.op_Concatenate(
-                        Primitive.op_Concatenate((Primitive)"من "
-                        + "المفروض وجود "
-                        + "الكلمة '", _p__step),
+                        Primitive.op_Concatenate((Primitive)"من المفروض وجود الكلمة '", _p__step),
                         (Primitive)"' هنا"), 
                         _p_lineindex, 
                         tokenIndex);
@@ -110,8 +101,7 @@ public sealed partial class Global
 
             if (Primitive.ConvertToBoolean(tokenIndex == tokenCount))
             {
-                ReportError((Primitive)"مقدار "
-                    + "الزيادة مفقود", 
+                ReportError((Primitive)"مقدار الزيادة مفقود", 
                     _p_lineindex, tokenIndex);
                 return ;
             }
@@ -127,8 +117,7 @@ public sealed partial class Global
                         Primitive.GetArrayValue(
                             Primitive.GetArrayValue(
                                 _p_tokens, tokenIndex), 
-                            (Primitive)(3d))), (Primitive)("' غير " 
-                            + "متوقعة هنا")
+                            (Primitive)(3d))), (Primitive)("' غير متوقعة هنا")
                         ), _p_lineindex, tokenIndex);
                 return ;
             }
@@ -197,10 +186,7 @@ public sealed partial class Global
             ReportError(Primitive.op_Concatenate(
                     Primitive.op_Concatenate(
                         (Primitive)"الاسم '", varName), 
-                        (Primitive)("' لا يصلح "
-                        + "كاسم متغير "
-                        + "لأنه يبدأ "
-                        + "برقم")),lineNumber, errorIndex);
+                        (Primitive)("' لا يصلح كاسم متغير لأنه يبدأ برقم")),lineNumber, errorIndex);
             return (Primitive)"False";
         }
         else
@@ -208,11 +194,7 @@ public sealed partial class Global
             if (Primitive.ConvertToBoolean(
                     varName == (Primitive)"_"))
             {
-                ReportError((Primitive)"العلامة _ لا "
-                        + "تصلح بمفردها "
-                        + "كاسم متغير، لكن "
-                        + "يمكن أن تستخدم "
-                        + "ضصمن اسم متغير", lineNumber, 
+                ReportError((Primitive)"العلامة _ لا تصلح بمفردها كاسم متغير، لكن يمكن أن تستخدم ضصمن اسم متغير", lineNumber, 
                         errorIndex);
                 return (Primitive)"False";
             }
@@ -248,9 +230,7 @@ public sealed partial class Global
                                         Primitive.op_Concatenate(
                                             (Primitive)"الاسم '", 
                                             varName), 
-                                        (Primitive)("' لا يصلح "
-                                        + "كاسم متغير بسبب "
-                                        + "وجود الرمز '")), 
+                                        (Primitive)("' لا يصلح كاسم متغير بسبب وجود الرمز '")), 
                                         ch), 
                                     (Primitive)"'"), 
                                     lineNumber, errorIndex);
@@ -318,8 +298,7 @@ public sealed partial class Global
                 Stack.GetCount(_p_forstack) 
                     == (Primitive)(0d)))
         {
-            ReportError((Primitive)"لا توجد حلقة تكرار"
-                + " مفتوحة", _p_lineindex, 
+            ReportError((Primitive)"لا توجد حلقة تكرار مفتوحة", _p_lineindex, 
                 (Primitive)(1d));
             return ;
         }
@@ -392,8 +371,7 @@ public sealed partial class Global
                             Primitive.GetArrayValue(
                                 _p_tokens, tokenIndex), 
                             (Primitive)(3d))), 
-                        (Primitive)("' غير "
-                        + "متوقعة هنا")), 
+                        (Primitive)("' غير متوقعة هنا")), 
                         _p_lineindex, tokenIndex);
             return ;
         }
@@ -445,8 +423,7 @@ public sealed partial class Global
             Stack.GetCount(_p_whilestack) 
                 == (Primitive)(0d)))
         {
-            ReportError((Primitive)("لا توجد حلقة "
-                + "تكرار مفتوحة"), 
+            ReportError((Primitive)("لا توجد حلقة تكرار مفتوحة"), 
                 _p_lineindex, (Primitive)(1d));
             return ;
         }
