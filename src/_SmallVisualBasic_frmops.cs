@@ -26,13 +26,6 @@ internal sealed class _SmallVisualBasic_frmops
   private static Primitive _p_frmops;
   private static Primitive _p_ops;
   private static Primitive __tmparray__85;
-  private static Primitive _svb_dynamic_data_11;
-  private static Primitive _svb_dynamic_data_12;
-  private static Primitive _svb_dynamic_data_13;
-  private static Primitive _svb_dynamic_data_14;
-  private static Primitive _svb_dynamic_data_15;
-  private static Primitive _svb_dynamic_data_16;
-  private static Primitive _svb_dynamic_data_17;
   [HideFromIntellisense]
   public static void Initialize()
   {
@@ -105,20 +98,13 @@ internal sealed class _SmallVisualBasic_frmops
     Array.AddNextItem(__tmparray__85, 72);
     ComboBox.AddItem(_p_cmbsize, __tmparray__85);
     _p_ops = Global.Ops;
-    _svb_dynamic_data_11 = Primitive.GetArrayValue(_p_ops, "FontName");
-    ComboBox.SetText(_p_cmbfont, _svb_dynamic_data_11);
-    _svb_dynamic_data_12 = Primitive.GetArrayValue(_p_ops, "FontSize");
-    ComboBox.SetText(_p_cmbsize, _svb_dynamic_data_12);
-    _svb_dynamic_data_13 = Primitive.GetArrayValue(_p_ops, "Bold");
-    CheckBox.SetChecked(_p_chkbold, _svb_dynamic_data_13);
-    _svb_dynamic_data_14 = Primitive.GetArrayValue(_p_ops, "Italic");
-    CheckBox.SetChecked(_p_chkitalic, _svb_dynamic_data_14);
-    _svb_dynamic_data_15 = Primitive.GetArrayValue(_p_ops, "Underlined");
-    CheckBox.SetChecked(_p_chkunderlined, _svb_dynamic_data_15);
-    _svb_dynamic_data_16 = Primitive.GetArrayValue(_p_ops, "ForeColor");
-    Control.SetBackColor(_p_lblforecolor, _svb_dynamic_data_16);
-    _svb_dynamic_data_17 = Primitive.GetArrayValue(_p_ops, "BackColor");
-    Control.SetBackColor(_p_lblbackcolor, _svb_dynamic_data_17);
+    ComboBox.SetText(_p_cmbfont, Primitive.GetArrayValue(_p_ops, "FontName"));
+    ComboBox.SetText(_p_cmbsize, Primitive.GetArrayValue(_p_ops, "FontSize"));
+    CheckBox.SetChecked(_p_chkbold, Primitive.GetArrayValue(_p_ops, "Bold"));
+    CheckBox.SetChecked(_p_chkitalic, Primitive.GetArrayValue(_p_ops, "Italic"));
+    CheckBox.SetChecked(_p_chkunderlined, Primitive.GetArrayValue(_p_ops, "Underlined"));
+    Control.SetBackColor(_p_lblforecolor, Primitive.GetArrayValue(_p_ops, "ForeColor"));
+    Control.SetBackColor(_p_lblbackcolor, Primitive.GetArrayValue(_p_ops, "BackColor"));
   }
   public static void LblBackColor_OnClick()
   {
