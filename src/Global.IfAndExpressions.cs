@@ -234,17 +234,17 @@ public sealed partial class Global
 
     public static Primitive EvaluateExpression(Primitive start)
     {
-        Primitive statementPos = ParseExpression(start);
-        Primitive pos = Primitive.GetArrayValue(statementPos, 2);
-        Primitive statment = Text.Trim(Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, pos), 3));
-        if(Primitive.GetArrayValue(statment, 1) == _p__commentsymbol)
+        Primitive exprPos = ParseExpression(start);
+        Primitive pos = Primitive.GetArrayValue(exprPos, 2);
+        Primitive nextToken = Text.Trim(Primitive.GetArrayValue(Primitive.GetArrayValue(_p_tokens, pos), 3));
+        if(Primitive.GetArrayValue(nextToken, 1) == _p__commentsymbol)
         {
             Primitive expr = "";
-            expr = Primitive.SetArrayValue(Primitive.GetArrayValue(statementPos, 1), expr, 1);
+            expr = Primitive.SetArrayValue(Primitive.GetArrayValue(exprPos, 1), expr, 1);
             Array.AddNextItem(expr, pos + 1);
             return expr;
         }
-        return statementPos;
+        return exprPos;
     }
 
     public static Primitive ParseExpression(Primitive pos)
