@@ -200,17 +200,14 @@ public sealed partial class Global
             }
             else
             {
-                Primitive 
-                    chars = varName
-                    ;
-                Primitive indices = Array.GetAllIndices( chars );
+                Primitive indices = Array.GetAllIndices( varName );
                 Primitive count = Array.GetItemCount( indices ); 
                 Primitive i = (Primitive)(1d);
                 while (Primitive.ConvertToBoolean(i <= count))
                 {
                     Primitive ch = 
                         Primitive.GetArrayValue(
-                            chars, 
+                            varName, 
                             Primitive.GetArrayValue(indices, i))
                         ;
                     i += (Primitive)(1d);
@@ -258,9 +255,7 @@ public sealed partial class Global
             return (Primitive)"False";
         }
 
-        Primitive chars = varName
-            ;
-        Primitive indices = Array.GetAllIndices( chars );
+        Primitive indices = Array.GetAllIndices( varName );
         Primitive count = Array.GetItemCount( indices );
 
         Primitive i = (Primitive)(1d);
@@ -268,7 +263,7 @@ public sealed partial class Global
         {
             Primitive ch = 
                 Primitive.GetArrayValue(
-                chars, Primitive.GetArrayValue(indices, i));
+                varName, Primitive.GetArrayValue(indices, i));
             i += (Primitive)(1d);
             {
                 if (Primitive.ConvertToBoolean(
