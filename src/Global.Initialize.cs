@@ -1,4 +1,3 @@
-#pragma warning restore 109
 #pragma warning disable 1591
 
 public sealed partial class Global {
