@@ -1,5 +1,3 @@
-using System;
-using System.Windows.Forms;
 using Microsoft.SmallVisualBasic;
 using Microsoft.SmallVisualBasic.Library;
 using Microsoft.SmallVisualBasic.WinForms;

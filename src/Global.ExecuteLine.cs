@@ -1,4 +1,3 @@
-using System;
 using Microsoft.SmallVisualBasic;
 using Microsoft.SmallVisualBasic.Library;
 using Microsoft.SmallVisualBasic.WinForms;
