@@ -3,7 +3,7 @@ using System.Threading;
 using Microsoft.SmallVisualBasic.Library;
 using Xunit;
 
-/// <summary>The main window's jobs: start, indentation, colouring, conversion; through its menu and editor events.</summary>
+/// <summary>What the main window does: start, indentation, colouring, conversion; through its menu and editor events.</summary>
 [Collection("Sahla")]
 public class EditorTests
 {
