@@ -243,7 +243,8 @@ namespace Microsoft.SmallVisualBasic.WinForms
     /// IndexOutOfRangeException in a right-to-left box whose selection ends on an empty line, or when a line
     /// break is pasted over a selection, and leaves the lines moved by a paste unpainted. It copies text under
     /// Text alone (Mono gives it to other programs as UTF-8 too): Mono reads another program's text under every
-    /// format it has copied to, and throws deserializing it under the others. It keeps its selection when focused.
+    /// format it has copied to, and throws deserializing it under the others. It keeps its selection when focused,
+    /// collapses it before any text is set, and selects all on Ctrl+A itself.
     /// </summary>
     internal sealed class EditBox : WF.TextBox
     {
@@ -273,6 +274,13 @@ namespace Microsoft.SmallVisualBasic.WinForms
 
         protected override void OnTextChanged(EventArgs e) { if (!quiet) base.OnTextChanged(e); }
 
+        /// <summary>Collapses the selection first: Mono's would still mark the old lines, and its scrolling reads them.</summary>
+        public override string Text
+        {
+            get { return base.Text; }
+            set { Select(0, 0); base.Text = value; }
+        }
+
         /// <summary>Keeps the selection: Mono's selects all on the first focus after the text is set.</summary>
         protected override void OnGotFocus(EventArgs e)
         {
@@ -289,7 +297,7 @@ namespace Microsoft.SmallVisualBasic.WinForms
         }
 
         /// <summary>
-        /// Does the key's edit where Mono's would use the clipboard or replace the selection, and gives true; else
+        /// Does the key's edit where Mono's would use the clipboard, replace the selection or select all, and gives true; else
         /// empties the selection (without TextChanged) before a typed character or Enter, and leaves the key to Mono.
         /// </summary>
         bool Edit(bool keyDown, int code)
@@ -310,7 +318,8 @@ namespace Microsoft.SmallVisualBasic.WinForms
                 if (selected && cut) Replace("", true);
                 return true;
             }
-            if (ctrl && key == WF.Keys.V || shift && key == WF.Keys.Insert)
+            if (ctrl && key == WF.Keys.A) Select(0, Text.Length); // Mono's leaves SelectedText empty when the text ends with a line break
+            else if (ctrl && key == WF.Keys.V || shift && key == WF.Keys.Insert)
             {
                 string text = WF.Clipboard.GetText();
                 if (text.Length > 0) Replace(text, true);
